@@ -21,7 +21,7 @@ public class SnapToGrid : MonoBehaviour
             // Rounds to the nearest multiple of grid. With 6.65, x 10 becomes round(1.504) × 6.65
             // = 13.3.
             x = Mathf.Round(transform.position.x * f) / f;
-            y = Mathf.Round(transform.position.y * f) / f;
+            y = Mathf.Round(transform.position.z * f) / f;
             transform.position = new Vector3(
                 x,
                 transform.position.y,
