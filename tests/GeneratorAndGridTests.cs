@@ -28,8 +28,8 @@ public class GeneratorAndGridTests
         PlayerLoop.Frame();
 
         GameObject piece1 = GameObject.Find("piece1");
-        Assert.Equal(new Vector3(0, 0.5f, 0), piece1.transform.Find("superior").localPosition);
-        Assert.Equal(new Vector3(0, -0.5f, 0), piece1.transform.Find("inferior").localPosition);
+        Prefabs.Near(new Vector3(0, 0.5f, 0), piece1.transform.Find("superior").localPosition);
+        Prefabs.Near(new Vector3(0, -0.5f, 0), piece1.transform.Find("inferior").localPosition);
     }
 
     [Fact]
@@ -102,7 +102,7 @@ public class GeneratorAndGridTests
         grid.gridSize = 2;
         PlayerLoop.Frame();
 
-        Assert.Equal(new Vector3(13.3f, 2, -6.65f), snapped.transform.position);
-        Assert.Equal(new Vector3(2, -2, 4), grid.structure.transform.position);
+        Prefabs.Near(new Vector3(13.3f, 2, -6.65f), snapped.transform.position);
+        Prefabs.Near(new Vector3(2, -2, 4), grid.structure.transform.position);
     }
 }

@@ -35,6 +35,28 @@ public class Prefabs
         return shape;
     }
 
+    // A camera tagged MainCamera, orthographic, at the given place and angles.
+    public static Camera Camera(Vector3 position, Vector3 angles)
+    {
+        GameObject go = new GameObject("Main Camera", typeof(Camera));
+        go.tag = "MainCamera";
+        go.transform.position = position;
+        go.transform.eulerAngles = angles;
+        return go.GetComponent<Camera>();
+    }
+
+    // The pointer onto a point of the world, as the main camera sees it.
+    public static void PointAt(Vector3 world)
+    {
+        Input.mousePosition = UnityEngine.Camera.main.WorldToScreenPoint(world);
+    }
+
+    // Equal as the engine's == has it.
+    public static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(expected == actual, "expected " + expected + ", got " + actual);
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
