@@ -68,16 +68,6 @@ public class ComponentTests
         Assert.Equal(4f, two.Find("piece2").localPosition.y, 4);
     }
 
-    static void Drag(Vector3 to)
-    {
-        Input.mouseButton = true;
-        Prefabs.Frames(2);
-        Prefabs.PointAt(to);
-        Prefabs.Frames(2);
-        Input.mouseButton = false;
-        Prefabs.Frames(1);
-    }
-
     [Fact]
     public void DragInteractionSnapsOntoTheDropPlaceAndLocksElseGoesBack()
     {
@@ -89,14 +79,14 @@ public class ComponentTests
         drag.dropPlace_GO.transform.position = new Vector3(3, 1, 0);
         PlayerLoop.Frame();
 
-        Drag(new Vector3(-3, 0, 0));
+        Prefabs.Drag(new Vector3(-3, 0, 0));
         Prefabs.Near(Vector3.zero, item.transform.position);
 
         Prefabs.PointAt(Vector3.zero);
-        Drag(new Vector3(3.2f, 1, 0));
+        Prefabs.Drag(new Vector3(3.2f, 1, 0));
         Prefabs.Near(new Vector3(3, 1, 0), item.transform.position);
 
-        Drag(new Vector3(-3, 0, 0));
+        Prefabs.Drag(new Vector3(-3, 0, 0));
         Prefabs.Near(new Vector3(3, 1, 0), item.transform.position);
     }
 

@@ -51,6 +51,17 @@ public class Prefabs
         Input.mousePosition = UnityEngine.Camera.main.WorldToScreenPoint(world);
     }
 
+    // Presses where the pointer is, drags to a point of the world and lets go.
+    public static void Drag(Vector3 to)
+    {
+        Input.mouseButton = true;
+        Frames(2);
+        PointAt(to);
+        Frames(3);
+        Input.mouseButton = false;
+        Frames(1);
+    }
+
     // Equal as the engine's == has it.
     public static void Near(Vector3 expected, Vector3 actual)
     {
