@@ -103,15 +103,16 @@ public class DOMIMANAGERNET : NetworkManager
   public override void OnServerDisconnect(NetworkConnection conn)
   {
     base.OnServerDisconnect(conn);
-    // Positions here are 1-based, matching the values stored in ClienteIndices on join.
+    // Positions here are 1-based. ClienteIndices holds playerNumber + 1 for each connection, and
+    // RpcRemoverJugador takes the player number.
     for (int i = 1; i <= ClienteIndices.Count; i++)
     {
       if (ClienteConecciones[i - 1] == conn)
       {
 
-        GameD.GetComponent<GameD>().RpcRemoverJugador(i);
+        GameD.GetComponent<GameD>().RpcRemoverJugador(ClienteIndices[i - 1] - 1);
         ClienteConecciones.Remove(conn);
-        ClienteIndices.Remove(i);
+        ClienteIndices.RemoveAt(i - 1);
 
       }
     }

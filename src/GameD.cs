@@ -785,9 +785,9 @@ public class GameD : NetworkBehaviour
     /// </summary>
     public void CambiarTurno()
     {
-        //si es menor que la cantidad de jugadores - 1 suma uno
-        //para que sea como el turno 0,1,2 ==> nivel que va desde 0 a Jugadores.Count-1
-        if (Turno < Jugadores.Count - 1)
+        //si es menor que el ultimo numero de jugador que sigue en Jugadores suma uno
+        //hasta el siguiente numero que sigue en Jugadores
+        if (Turno < Jugadores[Jugadores.Count - 1])
         {
             bool found = false;
 

@@ -292,6 +292,26 @@ public class GameTests
     }
 
     [Fact]
+    public void ALeaversTilesGoToThePileAndOnlyThePlayersStillInGetTurns()
+    {
+        Start(4, true);
+        TurnOf(1);
+        List<GameObject> leavers = Tiles(game.setPiecesOthersfichas).FindAll(t => t.GetComponent<PieceScript>().owner == 1);
+        Assert.Equal(5, leavers.Count);
+        NetworkServer.connections[1].Disconnect();
+        Prefabs.Frames(1);
+        Assert.All(leavers, t => Assert.Same(game.setPiecesRobarFichas.transform, t.transform.parent));
+        Assert.All(leavers, t => Prefabs.Near(Quaternion.Euler(90, 90, 90).eulerAngles, t.transform.eulerAngles));
+        Assert.Equal(13, game.setPiecesRobarFichas.transform.childCount);
+        Assert.Equal("Se desconectó 1", game.TextDisc.text);
+        Assert.Equal(2, game.Turno);
+        Player(2).CmdCambiarTurno();
+        Assert.Equal(3, game.Turno);
+        Player(3).CmdCambiarTurno();
+        Assert.Equal(0, game.Turno);
+    }
+
+    [Fact]
     public void SharingATilePositionMovesIt()
     {
         Start(2, true);
