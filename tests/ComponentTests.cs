@@ -37,8 +37,7 @@ public class ComponentTests
     {
         Prefabs world = new Prefabs();
         PiecesGeneratorScript1 generator = new GameObject("Generator").AddComponent<PiecesGeneratorScript1>();
-        generator.shape1 = world.Shape(1);
-        generator.shape2 = world.Shape(2);
+        world.Shapes(generator, "shape", 2);
         generator.piece = world.Make("piece", typeof(PieceScript));
         generator.setPieces = new GameObject("setPieces");
         GameObject piecestrack = new GameObject("piecestrack");

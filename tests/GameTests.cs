@@ -122,7 +122,7 @@ public class GameTests
         Prefabs.Frames(1);
         scene.Click("solo");
         Prefabs.Frames(2);
-        Assert.Equal(18, scene.gameD.setPiecesMisFichas.transform.childCount);
+        Assert.Equal(18, Tiles(scene.gameD.setPiecesMisFichas).Count);
         List<GameObject> pile = Tiles(scene.gameD.setPiecesRobarFichas);
         Assert.Equal(10, pile.Count);
         Assert.All(pile, t => Prefabs.Near(Quaternion.Euler(90, 90, 90).eulerAngles, t.transform.eulerAngles));
@@ -140,8 +140,8 @@ public class GameTests
     public void DealingGivesEachPlayerTilesByTheirCount(int players, int each)
     {
         Start(players, true);
-        Assert.Equal(each, game.setPiecesMisFichas.transform.childCount);
-        Assert.Equal(28 - players * each, game.setPiecesRobarFichas.transform.childCount);
+        Assert.Equal(each, Tiles(game.setPiecesMisFichas).Count);
+        Assert.Equal(28 - players * each, Tiles(game.setPiecesRobarFichas).Count);
         Assert.Equal(each, game.listJ.FindAll(owner => owner == players - 1).Count);
         Assert.Equal("numerojugadores" + players, game.TextNumJ.text);
         Assert.Equal("numfichas" + each, game.Textnumfichas.text);
@@ -302,7 +302,7 @@ public class GameTests
         Prefabs.Frames(1);
         Assert.All(leavers, t => Assert.Same(game.setPiecesRobarFichas.transform, t.transform.parent));
         Assert.All(leavers, t => Prefabs.Near(Quaternion.Euler(90, 90, 90).eulerAngles, t.transform.eulerAngles));
-        Assert.Equal(13, game.setPiecesRobarFichas.transform.childCount);
+        Assert.Equal(13, Tiles(game.setPiecesRobarFichas).Count);
         Assert.Equal("Se desconectó 1", game.TextDisc.text);
         Assert.Equal(2, game.Turno);
         Player(2).CmdCambiarTurno();

@@ -22,8 +22,7 @@ public class GeneratorAndGridTests
     {
         Prefabs world = new Prefabs();
         PiecesGeneratorScript generator = new GameObject("Generator").AddComponent<PiecesGeneratorScript>();
-        generator.shape1 = world.Shape(1);
-        generator.shape2 = world.Shape(2);
+        world.Shapes(generator, "shape", 2);
         generator.piece = world.Make("piece", typeof(PieceScript));
         PlayerLoop.Frame();
 
@@ -38,16 +37,12 @@ public class GeneratorAndGridTests
         Prefabs world = new Prefabs();
         GameObject set1 = new GameObject("set1");
         PiecesGeneratorScript1 one = new GameObject("Generator1").AddComponent<PiecesGeneratorScript1>();
-        one.shape1 = world.Shape(1);
-        one.shape2 = world.Shape(2);
+        world.Shapes(one, "shape", 2);
         one.piece = world.Make("piece", typeof(PieceScript));
         one.setPieces = set1;
         GameObject set11 = new GameObject("set11");
         PiecesGeneratorScript11 eleven = new GameObject("Generator11").AddComponent<PiecesGeneratorScript11>();
-        eleven.shape1 = world.Shape(1);
-        eleven.shape2 = world.Shape(2);
-        eleven.shape3 = world.Shape(3);
-        eleven.shape4 = world.Shape(4);
+        world.Shapes(eleven, "shape", 4);
         eleven.piece = one.piece;
         eleven.setPieces = set11;
         PlayerLoop.Frame();
@@ -71,14 +66,8 @@ public class GeneratorAndGridTests
         Prefabs world = new Prefabs();
         GameObject set = new GameObject("set");
         PiecesGeneratorDomiDian generator = new GameObject("Generator").AddComponent<PiecesGeneratorDomiDian>();
-        generator.shape1 = world.Shape(1);
-        generator.shape2 = world.Shape(2);
-        generator.shape3 = world.Shape(3);
-        generator.shape4 = world.Shape(4);
-        generator.shapeT1 = world.Shape(1);
-        generator.shapeT2 = world.Shape(2);
-        generator.shapeT3 = world.Shape(3);
-        generator.shapeT4 = world.Shape(4);
+        world.Shapes(generator, "shape", 4);
+        world.Shapes(generator, "shapeT", 4);
         generator.piece = world.Make("piece", typeof(PieceScript));
         generator.setPieces = set;
         PlayerLoop.Frame();

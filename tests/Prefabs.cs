@@ -35,6 +35,15 @@ public class Prefabs
         return shape;
     }
 
+    // Shape prefabs 1..count handed to a component's fields field1..fieldN.
+    public void Shapes(object component, string field, int count)
+    {
+        for (int i = 1; i <= count; i++)
+        {
+            component.GetType().GetField(field + i).SetValue(component, Shape(i));
+        }
+    }
+
     // A camera tagged MainCamera, orthographic, at the given place and angles.
     public static Camera Camera(Vector3 position, Vector3 angles)
     {
