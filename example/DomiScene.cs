@@ -67,10 +67,12 @@ public class DomiScene
         first.GetComponent<OpcionDestinoCollider>().id = "inicial";
 
         // Prefabs: a tile with its four slots laid around it (its length runs along local y), the
-        // large symbolic copy, the 28 shapes of each kind and the player.
+        // large symbolic copy, the 28 shapes of each kind and the player. Local z is the height: a
+        // tile's box stands above a slot's, so a tile held on a slot stays under the pointer, and
+        // one dragged at 0.6 still meets the slot.
         GameObject piece = Child("piece", prefabs, true, typeof(PieceScript), typeof(DragInteractionD), typeof(OnMouseOverFichaFichaSimbolic), typeof(BoxCollider));
         piece.tag = "ficha";
-        piece.GetComponent<BoxCollider>().size = new Vector3(1, 2, 0.2f);
+        piece.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1.4f);
         Slot("OpcionDestino1", piece, new Vector3(0, 2, 0));
         Slot("OpcionDestino2", piece, new Vector3(0, -2, 0));
         Slot("OpcionDestino3", piece, new Vector3(1, 0.5f, 0));
@@ -173,7 +175,7 @@ public class DomiScene
         GameObject slot = Child(name, parent, true, typeof(OpcionDestinoCollider), typeof(BoxCollider));
         slot.tag = "OpcionDestino";
         slot.transform.localPosition = local;
-        slot.GetComponent<BoxCollider>().size = new Vector3(0.9f, 1.9f, 2);
+        slot.GetComponent<BoxCollider>().size = new Vector3(0.9f, 1.9f, 1.2f);
         return slot;
     }
 

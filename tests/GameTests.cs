@@ -206,6 +206,31 @@ public class GameTests
     }
 
     [Fact]
+    public void ATileHeldOnASlotStaysWhileThePointerRestsAndLetsGoWhenItLeaves()
+    {
+        Start(2, true);
+        TurnOf(0);
+        GameObject tile = Tiles(game.setPiecesMisFichas)[0];
+        Vector3 place = tile.transform.position;
+        GameObject slot = game.SetENJuego.transform.Find("OpcionDestino0").gameObject;
+        Prefabs.PointAt(place);
+        Input.mouseButton = true;
+        Prefabs.Frames(2);
+        Prefabs.PointAt(slot.transform.position);
+        Prefabs.Frames(100);
+        Prefabs.Near(slot.transform.position, tile.transform.position);
+
+        // Off the tile, free drag returns 1.5 s later, and a release away from any slot undoes it.
+        Prefabs.PointAt(new Vector3(0, 0, -11));
+        Prefabs.Frames(100);
+        Input.mouseButton = false;
+        Prefabs.Frames(1);
+        Assert.Same(game.setPiecesMisFichas.transform, tile.transform.parent);
+        Prefabs.Near(place, tile.transform.position);
+        Assert.Equal(0, game.Turno);
+    }
+
+    [Fact]
     public void DrawingTakesAPileTileOnlyOnYourTurn()
     {
         Start(2, true);
