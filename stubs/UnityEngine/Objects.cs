@@ -326,8 +326,7 @@ namespace UnityEngine
                 value?.children.Add(this);
                 position = p;
                 rotation = r;
-                Vector3 ps = value == null ? Vector3.one : value.lossyScale;
-                localScale = new Vector3(Divide(s.x, ps.x), Divide(s.y, ps.y), Divide(s.z, ps.z));
+                localScale = Divide(s, value == null ? Vector3.one : value.lossyScale);
             }
         }
 
@@ -370,13 +369,13 @@ namespace UnityEngine
         internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 inParent = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
-            Vector3 v = local.inverse * (inParent - localPosition);
-            return new Vector3(Divide(v.x, localScale.x), Divide(v.y, localScale.y), Divide(v.z, localScale.z));
+            return Divide(local.inverse * (inParent - localPosition), localScale);
         }
 
-        static float Divide(float a, float b)
+        // Component by component; a zero scale gives zero.
+        static Vector3 Divide(Vector3 a, Vector3 b)
         {
-            return b == 0 ? 0 : a / b;
+            return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         }
 
         // A child by name, or a path of names below this transform.
