@@ -32,7 +32,7 @@ public class DragInteraction : MonoBehaviour
     void OnMouseDown()
     {
         startPosition = gameObject.transform.position;
-        screenPoint = Camera.main.ScreenToWorldPoint(gameObject.transform.position);
+        screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
     }
 
 
@@ -57,6 +57,14 @@ public class DragInteraction : MonoBehaviour
         {
             Debug.Log("the drag item get inside the drop place");
             isCorrectPlace = true;
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if(other.gameObject.name == "DropPlace")
+        {
+            isCorrectPlace = false;
         }
     }
 

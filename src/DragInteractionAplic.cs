@@ -23,7 +23,7 @@ public class DragInteractionAplic : MonoBehaviour
     void OnMouseDown()
     {
         startPosition = gameObject.transform.position;
-        screenPoint = Camera.main.ScreenToWorldPoint(gameObject.transform.position);
+        screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
     }
 
 

@@ -69,7 +69,7 @@ public class DragInteractionD : MonoBehaviour
     startSet = gameObject.transform.parent;
 
     // Only the z of this point is used, as the depth for the drag projection.
-    screenPoint = Camera.main.ScreenToWorldPoint(gameObject.transform.position);
+    screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 
   }
   void OnMouseDrag()

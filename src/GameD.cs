@@ -686,7 +686,7 @@ public class GameD : NetworkBehaviour
     public void GetJugadaAprobada(int idFicha, string idOpcionDes, Vector3 posit, Vector3 rot, Vector3 scal)
     {
         GameObject ficha = Fichas[idFicha];
-        GameObject option = new GameObject();
+        GameObject option = null;
         foreach (GameObject op in TodosOpcionDestino)
         {
             if (op.gameObject.GetComponent<OpcionDestinoCollider>().id == idOpcionDes)
@@ -770,8 +770,9 @@ public class GameD : NetworkBehaviour
         ReorganizeRobarFichasPanel();
         TextDisc.text = "Se desconectó " + mumplayerToRemove.ToString();
         desconect.Play();
-        // The turn is passed on only when the leaver held it; otherwise Turno is left unchanged.
-        if (Turno == mumplayerToRemove)
+        // The turn is passed on only when the leaver held it, and by the server's client alone,
+        // since this runs on every client; otherwise Turno is left unchanged.
+        if (Turno == mumplayerToRemove && isServer)
         {
             player.CmdCambiarTurno();
         }

@@ -26,7 +26,6 @@ public class OnMouseOverFicha : MonoBehaviour
         if (enabled)
         {
             enabled = false;
-            GetComponent<BoxCollider>().enabled = false;
             initialScale = transform.localScale;
             initialPosition = transform.position;
             transform.localScale = new Vector3(3f, 3.5f, .3f);

@@ -57,7 +57,7 @@ public class PieceTrackScript : MonoBehaviour
                 other.transform.parent = piecestrack.transform;
                 // y is squashed to 1/nump, which is 0.1 for nump 10.
                 other.transform.localScale = new Vector3(1, 1f/nump, 1);
-                other.transform.rotation = new Quaternion(0,0,0,0);
+                other.transform.rotation = Quaternion.identity;
                 // Every accepted piece goes to the base position, and topshape is not updated
                 // here.
                 other.transform.position = clonefirstshape.transform.position;

@@ -78,6 +78,16 @@ public class ComponentTests
         drag.dropPlace_GO.transform.position = new Vector3(3, 1, 0);
         PlayerLoop.Frame();
 
+        // Held, it follows the pointer at its own depth; into the zone and out again, it goes back.
+        Prefabs.PointAt(Vector3.zero);
+        Input.mouseButton = true;
+        Prefabs.Frames(2);
+        Prefabs.PointAt(new Vector3(-3, 0, 0));
+        Prefabs.Frames(3);
+        Prefabs.Near(new Vector3(-3, 0, 0), item.transform.position);
+        Prefabs.PointAt(new Vector3(3.2f, 1, 0));
+        Prefabs.Frames(3);
+        Prefabs.PointAt(new Vector3(-3, 0, 0));
         Prefabs.Drag(new Vector3(-3, 0, 0));
         Prefabs.Near(Vector3.zero, item.transform.position);
 
@@ -204,19 +214,22 @@ public class ComponentTests
     {
         new Prefabs();
         Prefabs.Camera(new Vector3(0, 10, 0), new Vector3(90, 0, 0));
+        // Lying as a tile lies, its length along z: enlarged and lifted, it stays under the pointer.
         GameObject piece = new GameObject("piece", typeof(BoxCollider), typeof(OnMouseOverFicha));
+        piece.GetComponent<BoxCollider>().size = new Vector3(1, 2, 0.2f);
         piece.transform.position = new Vector3(2, 0, 1);
+        piece.transform.eulerAngles = new Vector3(-90, 180, 0);
         Prefabs.PointAt(new Vector3(2, 0, 1));
-        PlayerLoop.Frame();
-
-        Prefabs.Near(new Vector3(3, 3.5f, 0.3f), piece.transform.localScale);
-        Prefabs.Near(new Vector3(2, 1, 4), piece.transform.position);
-        Assert.False(piece.GetComponent<BoxCollider>().enabled);
+        for (int i = 0; i < 3; i++)
+        {
+            PlayerLoop.Frame();
+            Prefabs.Near(new Vector3(3, 3.5f, 0.3f), piece.transform.localScale);
+            Prefabs.Near(new Vector3(2, 1, 4), piece.transform.position);
+        }
 
         Prefabs.PointAt(new Vector3(-5, 0, -5));
         PlayerLoop.Frame();
         Prefabs.Near(Vector3.one, piece.transform.localScale);
         Prefabs.Near(new Vector3(2, 0, 1), piece.transform.position);
-        Assert.True(piece.GetComponent<BoxCollider>().enabled);
     }
 }

@@ -334,6 +334,15 @@ public class GameTests
         Assert.Equal(3, game.Turno);
         Player(3).CmdCambiarTurno();
         Assert.Equal(0, game.Turno);
+
+        // A second leaver is named by its own number, not by its place in the manager's lists.
+        NetworkServer.connections[2].Disconnect();
+        Assert.Equal("Se desconectó 2", game.TextDisc.text);
+        Assert.Equal(18, Tiles(game.setPiecesRobarFichas).Count);
+        Player(0).CmdCambiarTurno();
+        Assert.Equal(3, game.Turno);
+        Player(3).CmdCambiarTurno();
+        Assert.Equal(0, game.Turno);
     }
 
     [Fact]

@@ -35,6 +35,12 @@ namespace Mirror
             }
         }
 
+        // Every object lives in the host's world, so it is the server's while the server runs.
+        public bool isServer
+        {
+            get { return NetworkServer.active; }
+        }
+
         public virtual void OnStartClient()
         {
         }
