@@ -87,7 +87,6 @@ public class ComponentTests
         Prefabs.Near(new Vector3(-3, 0, 0), item.transform.position);
         Prefabs.PointAt(new Vector3(3.2f, 1, 0));
         Prefabs.Frames(3);
-        Prefabs.PointAt(new Vector3(-3, 0, 0));
         Prefabs.Drag(new Vector3(-3, 0, 0));
         Prefabs.Near(Vector3.zero, item.transform.position);
 
