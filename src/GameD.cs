@@ -150,7 +150,7 @@ public class GameD : NetworkBehaviour
         //buscamos el el objeto jugadorDomino que este asociado con la conexion actual
         player = NetworkClient.connection.identity.GetComponent<PlayerDomiD>();
         TextPlayernum.text = player.playerNumber.ToString();
-        player.Networkplayerdata = "ramridam";
+        player.playerdata = "ramridam";
         //El turno lo ponemos en la persona  que inicia
         Turno = Jugadores[iniciaTurno];
         printTurno();

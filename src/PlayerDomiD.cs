@@ -29,12 +29,6 @@ public class PlayerDomiD : NetworkBehaviour
     /*this is the number of this player */ public int playerNumber;
     [SyncVar]
     public string playerdata;
-    // What the networking library's weaver generates for the playerdata SyncVar.
-    public string Networkplayerdata
-    {
-        get { return playerdata; }
-        set { playerdata = value; }
-    }
     [SyncVar]
     // this is a random number 
     public int randomnumber;
