@@ -120,7 +120,7 @@ public class DOMIMANAGERNET : NetworkManager
   public override void OnServerAddPlayer(NetworkConnection conn)
   {
 
-    GameObject player = (GameObject)Instantiate(playerPrefab);
+    GameObject player = Instantiate(playerPrefab);
 
     PlayerDomiD playerScript = player.GetComponent<PlayerDomiD>();
     // playerNumber is 0-based. ClienteIndices and the admin-panel check use the count after the

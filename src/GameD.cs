@@ -205,17 +205,17 @@ public class GameD : NetworkBehaviour
         {
             // The symbolic copies are built first because the draw-pile loop below flips
             // FichasSimbolicas[i] by the same index.
-            GameObject pieceSimbolica = (GameObject)Instantiate(fichasPrefabs.PieceSimbolica, Vector3.zero, fichasPrefabs.piece.transform.rotation);
+            GameObject pieceSimbolica = Instantiate(fichasPrefabs.PieceSimbolica, Vector3.zero, fichasPrefabs.piece.transform.rotation);
             pieceSimbolica.name = "fichaSimbolica" + (i + 1).ToString();
             // Shape ids are 1-based: shape id 1 uses prefab 0. Top shapes come from shapes and
             // bottom shapes from shapesT.
-            GameObject shape = (GameObject)Instantiate(fichasPrefabs.shapes[listAA[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
+            GameObject shape = Instantiate(fichasPrefabs.shapes[listAA[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
             shape.name = "superior";
             shape.gameObject.GetComponent<ShapeScript>().setwhoIAm(listAA[i]);
             // whatIAm 0 marks the top side and 1 the bottom, the same type values that
             // EvaluarMatch compares against typeRequired.
             shape.gameObject.GetComponent<ShapeScript>().setwhatIAm(0);
-            GameObject shape1 = (GameObject)Instantiate(fichasPrefabs.shapesT[listCC[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
+            GameObject shape1 = Instantiate(fichasPrefabs.shapesT[listCC[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
             shape1.name = "inferior";
             shape1.gameObject.GetComponent<ShapeScript>().setwhoIAm(listCC[i]);
             shape1.gameObject.GetComponent<ShapeScript>().setwhatIAm(1);
@@ -240,16 +240,16 @@ public class GameD : NetworkBehaviour
 
         for (int i = 0; i < listAA.Count; i++)
         {
-            GameObject piece = (GameObject)Instantiate(fichasPrefabs.piece, fichasPrefabs.piece.transform.position + new Vector3(UnityEngine.Random.Range(2, 5), UnityEngine.Random.Range(5, 10), setPiecesMisFichas.transform.position.z), fichasPrefabs.piece.transform.rotation);
+            GameObject piece = Instantiate(fichasPrefabs.piece, fichasPrefabs.piece.transform.position + new Vector3(UnityEngine.Random.Range(2, 5), UnityEngine.Random.Range(5, 10), setPiecesMisFichas.transform.position.z), fichasPrefabs.piece.transform.rotation);
             piece.name = "ficha" + (i + 1).ToString();
 
 
 
-            GameObject shape = (GameObject)Instantiate(fichasPrefabs.shapes[listAA[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
+            GameObject shape = Instantiate(fichasPrefabs.shapes[listAA[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
             shape.name = "superior";
             shape.gameObject.GetComponent<ShapeScript>().setwhoIAm(listAA[i]);
             shape.gameObject.GetComponent<ShapeScript>().setwhatIAm(0);
-            GameObject shape1 = (GameObject)Instantiate(fichasPrefabs.shapesT[listCC[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
+            GameObject shape1 = Instantiate(fichasPrefabs.shapesT[listCC[i] - 1], Vector3.zero, new Quaternion(0, 0, 0, 0));
             shape1.name = "inferior";
             shape1.gameObject.GetComponent<ShapeScript>().setwhoIAm(listCC[i]);
             shape1.gameObject.GetComponent<ShapeScript>().setwhatIAm(1);
@@ -350,13 +350,13 @@ public class GameD : NetworkBehaviour
         {
             ficha.transform.localScale = new Vector3(1, 1, 1);
             float a = 1.3f;
-            ficha.transform.localPosition = new Vector3(num % 3 * a,d, -2.1f * Mathf.Floor((float)num / (float)(3)));
+            ficha.transform.localPosition = new Vector3(num % 3 * a,d, -2.1f * Mathf.Floor((float)num / 3));
         }
         else
         {
             ficha.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
             float a = 1f;
-            ficha.transform.localPosition = new Vector3(num % 4 * a,d, -1.5f * Mathf.Floor((float)num / (float)(4)));
+            ficha.transform.localPosition = new Vector3(num % 4 * a,d, -1.5f * Mathf.Floor((float)num / 4));
         }
     }
 
@@ -371,13 +371,13 @@ public class GameD : NetworkBehaviour
         {
             ficha.transform.localScale = new Vector3(1, 1, 1);
             float a = 1.2f;
-            ficha.transform.localPosition = new Vector3(num % 11 * a, d, -2.1f * Mathf.Floor((float)num / (float)(11)));
+            ficha.transform.localPosition = new Vector3(num % 11 * a, d, -2.1f * Mathf.Floor((float)num / 11));
         }
         else
         {
             ficha.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
             float a = 2;
-            ficha.transform.localPosition = new Vector3(num % 11 * a, d, (-2f * Mathf.Floor((float)num / (float)(11))) - 1);
+            ficha.transform.localPosition = new Vector3(num % 11 * a, d, (-2f * Mathf.Floor((float)num / 11)) - 1);
         }
 
         // Records the slot in the hand so a dragged tile can be returned. This replaces the world
