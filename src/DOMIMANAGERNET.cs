@@ -193,8 +193,8 @@ public class DOMIMANAGERNET : NetworkManager
     // Retries until listC is a derangement of 1..numShapes, so listC[k] never equals k+1 and no
     // shape is paired with itself. A pass that skips a self-match leaves listB non-empty and
     // starts over.
-    bool h = true;
-    while (h)
+    bool retry = true;
+    while (retry)
     {
       listB.Clear();
       listC.Clear();
@@ -213,14 +213,14 @@ public class DOMIMANAGERNET : NetworkManager
           listB.Remove(listB[rand]);
           if (listB.Count == 0)
           {
-            h = false;
+            retry = false;
           }
         }
         else
         {
           if (listB.Count == 1)
           {
-            h = true;
+            retry = true;
           }
         }
       }

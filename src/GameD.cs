@@ -739,16 +739,16 @@ public class GameD : NetworkBehaviour
 
 
     [ClientRpc]
-    public void RpcRemoverJugador(int mumplayerToRemove)
+    public void RpcRemoverJugador(int numplayerToRemove)
     {
 
         //sacamos las fichas de ese player y las agregamos a fichas pendientes
 
-        Jugadores.Remove(mumplayerToRemove);
+        Jugadores.Remove(numplayerToRemove);
         numerojugadores--;//se lo pongo solo a este porque , igual la caida de uno solo hace que i ael otro ya se hayan cambiado
         for (int i = 0; i < Fichas.Count; i++)
         {
-            if (Fichas[i].gameObject.GetComponent<PieceScript>().owner == mumplayerToRemove)
+            if (Fichas[i].gameObject.GetComponent<PieceScript>().owner == numplayerToRemove)
             {
 
                 // A leaver's tiles go back to the draw pile face down, together with their
@@ -768,11 +768,11 @@ public class GameD : NetworkBehaviour
         }
         numRobarFichas = RobarFichas.Count;
         ReorganizeRobarFichasPanel();
-        TextDisc.text = "Se desconectó " + mumplayerToRemove.ToString();
+        TextDisc.text = "Se desconectó " + numplayerToRemove.ToString();
         desconect.Play();
         // The turn is passed on only when the leaver held it, and by the server's client alone,
         // since this runs on every client; otherwise Turno is left unchanged.
-        if (Turno == mumplayerToRemove && isServer)
+        if (Turno == numplayerToRemove && isServer)
         {
             player.CmdCambiarTurno();
         }

@@ -51,17 +51,17 @@ public class PiecesGeneratorDomiDian : MonoBehaviour
         listA = new List<int>();
         listB = new List<int>();
         listC = new List<int>();
-        bool iscore_true;
+        bool retry;
 
         // Top numbers are 1..numShapes in order, and the numbers are 1-based.
         for(int i=1;i<=numShapes;i++)
         {
             listA.Add(i);
         }
-        iscore_true = true;
+        retry = true;
         // Each pass draws one bottom per top, and a pass that hits its own number is thrown away
         // whole. The loop ends only when every draw differed, e.g. 1-2, 2-1, 3-4, 4-3.
-        while(iscore_true)
+        while(retry)
         {
             listB.Clear();
             listC.Clear();
@@ -71,21 +71,21 @@ public class PiecesGeneratorDomiDian : MonoBehaviour
             }
             for(int i=1;i<=numShapes;i++)
             {
-                int z1 = Random.Range(0,listB.Count);
-                if(listB[z1]!=i)
+                int rand = Random.Range(0,listB.Count);
+                if(listB[rand]!=i)
                 {
-                    listC.Add(listB[z1]);
-                    listB.Remove(listB[z1]);
+                    listC.Add(listB[rand]);
+                    listB.Remove(listB[rand]);
                     if(listB.Count==0)
                     {
-                        iscore_true = false;
+                        retry = false;
 
                     }
                 }else
                 {
                     if(listB.Count==1)
                     {
-                        iscore_true = true;
+                        retry = true;
                     }
                 }
             }

@@ -33,12 +33,12 @@ public class PiecesGeneratorScript1 : MonoBehaviour
         pieces = new List<GameObject>();
         numPieces = 0;
         int c = 1;
-        bool isupsideshape;
+        bool unique;
         for(int i = 1; i <= numShapes; i++)
         {
             for(int j = 1; j <= numShapes; j++)
             {
-                isupsideshape = true;
+                unique = true;
                 if(numPieces>0)
                 {
                     foreach(GameObject item in pieces)
@@ -49,12 +49,12 @@ public class PiecesGeneratorScript1 : MonoBehaviour
                         // Doubles are never skipped.
                         if((superior!=inferior)&&(superior==j)&&(inferior==i))
                         {
-                            isupsideshape = false;
+                            unique = false;
                         }
                     }
                 }
 
-                if(isupsideshape)
+                if(unique)
                 {
                     // Integer Random.Range excludes the max, so x gets +1..4 and y +3..7.
                     GameObject clonepiece = Instantiate(piece, piece.transform.position + new Vector3(Random.Range(1, 5), Random.Range(3, 8), 0), piece.transform.rotation);
